@@ -28,6 +28,7 @@ public class UniqueSlot : Slot
         base.OnEndDrag(eventData);
         if (item != null)
         {
+            if (CheckBaseInventoryBoundary(eventData)) DropItem();
         }
 
     }

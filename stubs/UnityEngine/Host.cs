@@ -299,6 +299,8 @@ namespace UnityEngine
             Time.fixedDeltaTime = Time.deltaTime = 0.02f;
             Screen.SetResolution(800, 600, false);
             Random.InitState(0);
+            Physics.gravity = new Vector3(0, -9.81f, 0);
+            Application.platform = RuntimePlatform.LinuxPlayer;
             PhotonNetwork.connected = PhotonNetwork.isMasterClient = true;
         }
 

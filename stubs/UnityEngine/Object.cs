@@ -174,7 +174,7 @@ namespace UnityEngine
         public bool isActiveAndEnabled => enabled && go.activeInHierarchy;
     }
 
-    public class Transform : Component
+    public class Transform : Component, IEnumerable
     {
         internal Transform parentTransform;
         internal List<Transform> children = new List<Transform>();
@@ -225,6 +225,7 @@ namespace UnityEngine
         }
 
         public Transform GetChild(int index) => children[index];
+        public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
         // A direct child by name, inactive ones included.
         public Transform Find(string n) => children.Find(c => c.name == n);
