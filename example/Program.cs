@@ -1,0 +1,20 @@
+using System;
+
+// Runs the game as this client (the room's master, on Android): one command a line from standard
+// input, the screen after each; stops at the end of input or when the game quits.
+var commands = new Commands();
+Console.Write(commands.Screen());
+string line;
+while (!UnityEngine.Application.quitRequested && (line = Console.ReadLine()) != null)
+{
+    Console.WriteLine("> " + line);
+    try
+    {
+        commands.Run(line);
+    }
+    catch (ArgumentException e)
+    {
+        Console.WriteLine("? " + e.Message);
+    }
+    Console.Write(commands.Screen());
+}
