@@ -348,10 +348,10 @@ public class PlayerController : Photon.PunBehaviour
 
     public void SetMoveSpeed(float speed)
     {
-        applySpeed = speed;
+        // A speed of 0 hands control back to the keyboard axes at walking speed. Any other value
+        // makes touch input drive movement.
+        applySpeed = speed == 0f ? walkSpeed : speed;
 
-        // A speed of 0 hands control back to the keyboard axes. Any other value makes touch input
-        // drive movement.
         if(speed == 0f)
         {
             isTouchMove = false;
