@@ -87,12 +87,13 @@ public class InventoryBase : Inventory
     }
     /// <summary>
     /// Before the array swap, keeps currentWeaponR.inventoryIdx on the equipped weapon's new slot.
-    /// For example, equipped at 2 and dragged to 5 gives 5. Needs items[begIdx] and currentWeaponR
-    /// to be non-null.
+    /// For example, equipped at 2 and dragged to 5 gives 5. Needs items[begIdx] to be non-null;
+    /// with no weapon held only the swap runs.
     /// </summary>
     public override void InventorySwap(int begIdx, int endIdx)
     {
-        if (items[endIdx] != null)
+        if (WeaponManager.instance.currentWeaponR == null) { }
+        else if (items[endIdx] != null)
         {
             if (items[begIdx].inventoryIdx == WeaponManager.instance.currentWeaponR.inventoryIdx)
             {

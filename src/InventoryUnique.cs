@@ -85,11 +85,12 @@ public class InventoryUnique : Inventory
     }
     /// <summary>
     /// Same index bookkeeping as InventoryBase.InventorySwap, but for currentWeaponL. Needs
-    /// items[begIdx] and currentWeaponL to be non-null.
+    /// items[begIdx] to be non-null; with no weapon held only the swap runs.
     /// </summary>
     public override void InventorySwap(int begIdx, int endIdx)
     {
-        if (items[endIdx] != null)
+        if (WeaponManager.instance.currentWeaponL == null) { }
+        else if (items[endIdx] != null)
         {
             if (items[begIdx].inventoryIdx == WeaponManager.instance.currentWeaponL.inventoryIdx)
             {
