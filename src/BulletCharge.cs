@@ -26,7 +26,8 @@ public class BulletCharge : MonoBehaviour {
 
     public void Charge() {
 
-        if (WeaponManager.instance.currentWeaponR == null) {
+        // A melee weapon has no bullets to charge, so it counts as no gun.
+        if (!(WeaponManager.instance.currentWeaponR is BaseDistanceWeapon)) {
 
             // A message is written only when the text is empty, so one already showing is not
             // replaced and its clear is not scheduled twice.
