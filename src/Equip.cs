@@ -76,6 +76,7 @@ public class Equip : MonoBehaviour {
             for (int i = 0; i < length; ++i) {
                 if (items[i] != null) {
                     if (i == length - 1) {
+                        bTouchEquip = false;
                         return;
                     }
                 } else {
