@@ -315,7 +315,5 @@ namespace UnityEngine
         }
 
         public static void Set(object target, string field, object value) => Field(target, field).SetValue(target, value);
-
-        public static T Get<T>(object target, string field) => (T)Field(target, field).GetValue(target);
     }
 }

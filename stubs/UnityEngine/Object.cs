@@ -23,7 +23,6 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) => !(a == b);
         public static implicit operator bool(Object o) => !(o is null) && !o.destroyed;
 
-        public static T Instantiate<T>(T original) where T : Object => Host.Clone(original, null, null, null);
         public static T Instantiate<T>(T original, Transform parent) where T : Object => Host.Clone(original, parent, null, null);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => Host.Clone(original, null, position, rotation);
 
@@ -43,8 +42,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public int layer;
         public Transform transform { get; internal set; }
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name, params Type[] componentTypes)
         {
@@ -204,7 +201,6 @@ namespace UnityEngine
 
         public Transform parent { get => parentTransform; set => SetParent(value, true); }
         public int childCount => children.Count;
-        public Transform root => parentTransform == null ? this : parentTransform.root;
 
         public void SetParent(Transform newParent) => SetParent(newParent, true);
 

@@ -83,8 +83,6 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public bool useGravity = true;
-        public bool isKinematic;
         public Vector3 position { get => transform.position; set => transform.position = value; }
         public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
         public void MovePosition(Vector3 p) => transform.position = p;
@@ -153,7 +151,6 @@ namespace UnityEngine
             List<Collider> colliders = Colliders();
             foreach (Rigidbody body in Host.SceneObjects().SelectMany(g => g.GetComponents<Rigidbody>()).ToList())
             {
-                if (!body.useGravity || body.isKinematic) continue;
                 body.velocity += gravity * dt;
                 Collider own = body.GetComponent<Collider>();
                 Vector3 next = body.position + body.velocity * dt;

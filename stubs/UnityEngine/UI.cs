@@ -19,7 +19,7 @@ namespace UnityEngine.UI
 
     public class Slider : Behaviour
     {
-        public float value, minValue, maxValue = 1f;
+        public float value, maxValue = 1f;
     }
 }
 
