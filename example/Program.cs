@@ -16,5 +16,10 @@ while (!UnityEngine.Application.quitRequested && (line = Console.ReadLine()) != 
     {
         Console.WriteLine("? " + e.Message);
     }
+    catch (Exception e)
+    {
+        // The game's own exception in a UI event: logged, and the game goes on, as in Unity.
+        Console.WriteLine("Exception: " + e);
+    }
     Console.Write(commands.Screen());
 }
