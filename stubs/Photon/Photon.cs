@@ -1,7 +1,6 @@
 // Stand-in for Photon PUN classic (not the real networking library): one room, this client its master,
 // no server. An RPC runs at once on this client; the host decides which views are this client's.
 using System;
-using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -39,16 +38,13 @@ public class PhotonView : UnityEngine.MonoBehaviour
     {
         bool found = false;
         foreach (UnityEngine.MonoBehaviour mb in GetComponents<UnityEngine.MonoBehaviour>())
-            for (Type t = mb.GetType(); t != null; t = t.BaseType)
-            {
-                MethodInfo m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                    .FirstOrDefault(x => x.Name == methodName && x.GetCustomAttribute<PunRPC>() != null);
-                if (m == null) continue;
-                found = true;
-                try { m.Invoke(mb, parameters); }
-                catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
-                break;
-            }
+        {
+            MethodInfo m = Host.Method(mb.GetType(), methodName, parameters.Length);
+            if (m == null || m.GetCustomAttribute<PunRPC>() == null) continue;
+            found = true;
+            try { m.Invoke(mb, parameters); }
+            catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+        }
         if (!found) Debug.Log("PhotonView with ID " + viewID + " has no method \"" + methodName + "\" marked with the [PunRPC] attribute.");
     }
 }

@@ -304,16 +304,15 @@ namespace UnityEngine
             PhotonNetwork.connected = PhotonNetwork.isMasterClient = true;
         }
 
-        static FieldInfo Field(object target, string field)
+        // Sets a field, searched up through the base classes, as the inspector serializes it.
+        public static void Set(object target, string field, object value)
         {
             for (Type t = target.GetType(); t != null; t = t.BaseType)
             {
                 FieldInfo f = t.GetField(field, AllInstance);
-                if (f != null) return f;
+                if (f != null) { f.SetValue(target, value); return; }
             }
             throw new MissingFieldException(target.GetType().Name, field);
         }
-
-        public static void Set(object target, string field, object value) => Field(target, field).SetValue(target, value);
     }
 }
