@@ -38,9 +38,10 @@ public class Commands
             case "down": Zone(Shown(Arg(1)), true); break;
             case "up": Zone(Shown(Arg(1)), false); break;
             case "drag": Drag(Shown(Arg(1)).GetComponent<Slot>(), Arg(2)); break;
-            case "touch": Input.TouchBegin(new Vector2(Number(Arg(1)), Number(Arg(2)))); break;
-            case "move": Input.TouchMove(new Vector2(Number(Arg(1)), Number(Arg(2)))); break;
-            case "lift": Input.TouchEnd(); break;
+            case "touch": Input.TouchBegin(new Vector2(Number(Arg(1)), Number(Arg(2))), Finger(words, 3)); break;
+            case "move": Input.TouchMove(new Vector2(Number(Arg(1)), Number(Arg(2))), Finger(words, 3)); break;
+            case "lift": Input.TouchEnd(Finger(words, 1)); break;
+            case "fps": Host.frameTime = 1 / Number(Arg(1)); break;
             case "join": PhotonNetwork.AnnouncePlayerConnected(new PhotonPlayer(++players)); break;
             case "hurt": Me.GetComponent<TanksMP.Player>().TakeDamage((int)Number(Arg(1)), Other.GetComponent<TanksMP.Player>()); break;
             default: throw new ArgumentException("unknown command " + words[0]);
@@ -50,6 +51,9 @@ public class Commands
 
     static float Number(string s) =>
         float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : throw new ArgumentException("not a number: " + s);
+
+    /// <summary>The finger a touch command names after its other arguments; finger 0 when it names none.</summary>
+    static int Finger(string[] words, int i) => i < words.Length ? (int)Number(words[i]) : 0;
 
     static KeyCode Key(string s) => Enum.TryParse(s, out KeyCode k) ? k : throw new ArgumentException("no key " + s);
 

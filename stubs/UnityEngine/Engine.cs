@@ -48,7 +48,7 @@ namespace UnityEngine
     public static class Input
     {
         static HashSet<KeyCode> held = new HashSet<KeyCode>(), wanted = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
-        static Queue<(TouchPhase phase, Vector2 pos)> touchQueue = new Queue<(TouchPhase, Vector2)>();
+        static Queue<(int finger, TouchPhase phase, Vector2 pos)> touchQueue = new Queue<(int, TouchPhase, Vector2)>();
         static List<Touch> touches = new List<Touch>();
 
         public static void SetKey(KeyCode key, bool isHeld)
@@ -56,11 +56,12 @@ namespace UnityEngine
             if (isHeld) wanted.Add(key); else wanted.Remove(key);
         }
 
-        public static void TouchBegin(Vector2 pos) => touchQueue.Enqueue((TouchPhase.Began, pos));
-        public static void TouchMove(Vector2 pos) => touchQueue.Enqueue((TouchPhase.Moved, pos));
-        public static void TouchEnd() => touchQueue.Enqueue((TouchPhase.Ended, default));
+        public static void TouchBegin(Vector2 pos, int finger = 0) => touchQueue.Enqueue((finger, TouchPhase.Began, pos));
+        public static void TouchMove(Vector2 pos, int finger = 0) => touchQueue.Enqueue((finger, TouchPhase.Moved, pos));
+        public static void TouchEnd(int finger = 0) => touchQueue.Enqueue((finger, TouchPhase.Ended, default));
 
-        // One queued touch change a frame; a finger left alone is Stationary.
+        // One queued touch change a frame; a finger left alone is Stationary. An ended finger is gone
+        // the next frame, and the fingers after it in the list move up.
         internal static void BeginFrame()
         {
             down.Clear();
@@ -69,22 +70,23 @@ namespace UnityEngine
             foreach (KeyCode k in held) if (!wanted.Contains(k)) up.Add(k);
             held = new HashSet<KeyCode>(wanted);
 
-            if (touches.Count > 0 && touches[0].phase == TouchPhase.Ended) touches.Clear();
-            Touch t = touches.Count > 0 ? touches[0] : new Touch();
-            t.deltaPosition = Vector2.zero;
-            t.deltaTime = Time.fixedDeltaTime;
-            t.phase = TouchPhase.Stationary;
-            if (touchQueue.Count > 0)
+            touches.RemoveAll(x => x.phase == TouchPhase.Ended);
+            for (int i = 0; i < touches.Count; i++)
+                touches[i] = new Touch { fingerId = touches[i].fingerId, position = touches[i].position, deltaTime = Host.FrameTime, phase = TouchPhase.Stationary };
+            if (touchQueue.Count == 0) return;
+            var (finger, phase, pos) = touchQueue.Dequeue();
+            int index = touches.FindIndex(x => x.fingerId == finger);
+            if (index < 0 && phase != TouchPhase.Began) return;
+            if (index < 0)
             {
-                var (phase, pos) = touchQueue.Dequeue();
-                t.phase = phase;
-                if (phase == TouchPhase.Began) t.position = pos;
-                if (phase == TouchPhase.Moved) { t.deltaPosition = pos - t.position; t.position = pos; }
-                if (touches.Count == 0 && phase != TouchPhase.Began) return;
+                touches.Add(new Touch { fingerId = finger, deltaTime = Host.FrameTime });
+                index = touches.Count - 1;
             }
-            else if (touches.Count == 0) return;
-            touches.Clear();
-            touches.Add(t);
+            Touch t = touches[index];
+            t.phase = phase;
+            if (phase == TouchPhase.Began) t.position = pos;
+            if (phase == TouchPhase.Moved) { t.deltaPosition = pos - t.position; t.position = pos; }
+            touches[index] = t;
         }
 
         public static bool GetKey(KeyCode key) => held.Contains(key);

@@ -14,6 +14,10 @@ namespace UnityEngine
         internal static List<GameObject> roots = new List<GameObject>();
         internal static bool started;
         internal static int frameCount;
+        // The length of a frame; 0 (the default) makes it one physics step. A shorter frame may run no
+        // physics step, as a rendered frame in Unity may.
+        public static float frameTime;
+        static double clock, physicsClock;
         internal static List<Invocation> invokes = new List<Invocation>();
         internal static List<Routine> coroutines = new List<Routine>();
         static List<(Object obj, float due)> destroys = new List<(Object, float)>();
@@ -21,7 +25,7 @@ namespace UnityEngine
         const BindingFlags AllInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
         internal class Invocation { public MonoBehaviour owner; public string method; public float due; }
-        internal class Routine { public MonoBehaviour owner; public IEnumerator routine; public float resumeAt; public int afterFrame; }
+        internal class Routine { public MonoBehaviour owner; public IEnumerator routine; public string name; public float resumeAt; public int afterFrame; }
 
         public static IEnumerable<GameObject> SceneRoots => roots.Where(r => !r.isPrefab).ToArray();
 
@@ -106,8 +110,12 @@ namespace UnityEngine
                     Send(mb, "Start");
                 }
             Time.deltaTime = Time.fixedDeltaTime;
-            Broadcast("FixedUpdate");
-            Physics.Step();
+            for (; physicsClock < clock + FrameTime - 1e-6; physicsClock += Time.fixedDeltaTime)
+            {
+                Broadcast("FixedUpdate");
+                Physics.Step();
+            }
+            Time.deltaTime = FrameTime;
             Broadcast("Update");
             RunInvokes();
             RunCoroutines();
@@ -124,12 +132,15 @@ namespace UnityEngine
                 DestroyNow(d.obj);
             }
             frameCount++;
-            Time.time = (float)(frameCount * (double)Time.fixedDeltaTime);
+            clock += FrameTime;
+            Time.time = (float)clock;
         }
+
+        internal static float FrameTime => frameTime > 0 ? frameTime : Time.fixedDeltaTime;
 
         public static void Run(float seconds)
         {
-            int frames = (int)Math.Round(seconds / Time.fixedDeltaTime);
+            int frames = (int)Math.Round(seconds / FrameTime);
             for (int i = 0; i < frames; i++) Frame();
         }
 
@@ -142,9 +153,9 @@ namespace UnityEngine
             }
         }
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name = null)
         {
-            Routine r = new Routine { owner = owner, routine = routine };
+            Routine r = new Routine { owner = owner, routine = routine, name = name };
             coroutines.Add(r);
             Step(r);
             return new Coroutine();

@@ -246,9 +246,11 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine) => Host.StartCoroutine(this, routine);
 
-        public Coroutine StartCoroutine(string methodName) => StartCoroutine((IEnumerator)Host.Method(GetType(), methodName, 0).Invoke(this, null));
+        public Coroutine StartCoroutine(string methodName) => Host.StartCoroutine(this, (IEnumerator)Host.Method(GetType(), methodName, 0).Invoke(this, null), methodName);
 
         public void StopCoroutine(IEnumerator routine) => Host.coroutines.RemoveAll(c => c.routine == routine);
+
+        public void StopCoroutine(string methodName) => Host.coroutines.RemoveAll(c => c.owner == this && c.name == methodName);
 
         public void StopAllCoroutines() => Host.coroutines.RemoveAll(c => c.owner == this);
     }
