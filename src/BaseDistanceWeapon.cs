@@ -95,13 +95,15 @@ public class BaseDistanceWeapon : BaseWeapon
 
     /// <summary>
     /// Clears isReload before stopping the coroutine, so the ammo transfer after the wait never
-    /// runs and counts stay unchanged.
+    /// runs and counts stay unchanged. The progress bar stops and hides too.
     /// </summary>
     public void ReloadCancle()
     {
         isReload = false;
         PlayerController.instance.AttackAnimation("ReloadCancle");
         StopCoroutine(ReloadCoroutine);
+        StopCoroutine("ReloadTimeCalc");
+        GameObject.FindGameObjectWithTag("ReloadUI").transform.GetChild(0).gameObject.SetActive(false);
     }
 
     protected virtual void Shoot()
@@ -118,8 +120,9 @@ public class BaseDistanceWeapon : BaseWeapon
 
         RaycastHit rayHit;
 
-        // The camera ray finds the aim point; on a miss rayHit.point stays at its default of zero.
-        Physics.Raycast(theCamera.transform.position, theCamera.transform.forward, out rayHit, range);
+        // The camera ray finds the aim point; on a miss it is the end of the ray, along the aim.
+        if (!Physics.Raycast(theCamera.transform.position, theCamera.transform.forward, out rayHit, range))
+            rayHit.point = theCamera.transform.position + theCamera.transform.forward * range;
 
         Vector3 hitPos = rayHit.point - muzzle.transform.position;
 

@@ -3,7 +3,7 @@ using UnityEngine;
 public class BaseGunMilitary : BaseDistanceWeapon
 {
     /// <summary>
-    /// Has no Update, so FireRateCalc never runs for this variant.
+    /// Has no Update of its own, so Weapon's Update runs FireRateCalc for this variant.
     /// </summary>
     private void Start()
     {

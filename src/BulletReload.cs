@@ -14,12 +14,12 @@ public class BulletReload : MonoBehaviour {
     }
 
     /// <summary>
-    /// With no right-hand weapon, shows a 1.5 second message, but only if no other message is
+    /// With no gun in the right hand, shows a 1.5 second message, but only if no other message is
     /// showing.
     /// </summary>
     public void Reload() {
 
-        if (WeaponManager.instance.currentWeaponR != null) {
+        if (WeaponManager.instance.currentWeaponR is BaseDistanceWeapon) {
             WeaponManager.instance.currentWeaponR.GetComponent<BaseDistanceWeapon>().ButtonReload();
         } else {
             if (overLapEquipText.text == string.Empty) {

@@ -16,7 +16,8 @@ public class CameraTouchMove : MultiTouchZone
     float sensitivite = 3f;
 
     /// <summary>
-    /// Indexed by a touch's position in Input.touches, not its fingerId.
+    /// Indexed by a touch's fingerId, which stays the same while the finger is down. Fingers past
+    /// the tenth are ignored.
     /// </summary>
     private bool[] rights = new bool[10];
     private void LateUpdate()
@@ -42,16 +43,18 @@ public class CameraTouchMove : MultiTouchZone
         {
             for (int i = 0; i < Input.touchCount; ++i)
             {
+                if (Input.GetTouch(i).fingerId >= rights.Length)
+                    continue;
                 if (Input.GetTouch(i).phase == TouchPhase.Began)
                 {
                     // The side is fixed when the touch begins, so a finger that later crosses the
                     // midline keeps its side.
                     if (Input.GetTouch(i).position.x < Screen.width / 2)
-                        rights[i] = false;
+                        rights[Input.GetTouch(i).fingerId] = false;
                     else
-                        rights[i] = true;
+                        rights[Input.GetTouch(i).fingerId] = true;
                 }
-                if (Input.GetTouch(i).phase == TouchPhase.Moved && rights[i])
+                if (Input.GetTouch(i).phase == TouchPhase.Moved && rights[Input.GetTouch(i).fingerId])
                 {
                     // For example, delta (20, 0), deltaTime 0.016 and sensitivity 3 give an x of
                     // 0.96.
@@ -62,7 +65,7 @@ public class CameraTouchMove : MultiTouchZone
                 }
                 if (Input.GetTouch(i).phase == TouchPhase.Ended)
                 {
-                    rights[i] = false;
+                    rights[Input.GetTouch(i).fingerId] = false;
                 }
             }
         }

@@ -42,11 +42,14 @@ public class Inventory : MonoBehaviour
         }
     }
     /// <summary>
-    /// The slot visuals are set before the item enters the items array.
+    /// The slot visuals are set before the item enters the items array. A non-equipment item whose
+    /// name a slot already holds only raises that slot's count, as SetSlot does, and takes no entry.
     /// </summary>
     public void AcquireItem(Item _item, int _count = 1)
     {
         SetSlot(_item, _count);
+        if (_item.itemType != Item.ItemType.Equipment && System.Array.Exists(items, i => i != null && i.itemName == _item.name))
+            return;
         InventoryItemPush(_item);
     }
     /// <summary>

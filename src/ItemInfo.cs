@@ -95,6 +95,10 @@ public class ItemInfo : MonoBehaviour{
 
     void Setup()
     {
+        // The tables are static and outlive a scene, so a later instance refills them.
+        itemDic.Clear();
+        UniqueitemDic.Clear();
+        ParticleSpawnTimeDic.Clear();
         #region 딕셔너리
         itemDic.Add("BaseGunBlue", baseGunBlue);
         ParticleSpawnTimeDic.Add("BaseGunBlue", defaultParticleSpawnTime);

@@ -24,9 +24,9 @@ public class MoveJoystick : MonoBehaviour
         Vector2 curPos = _pos;
         Vector2 joyStickPos = curPos - new Vector2(rect_BackGround.position.x, rect_BackGround.position.y);
         joyStickPos = Vector2.ClampMagnitude(joyStickPos, radius);
-        // Measured from the knob's position before this call moves it. Scaled below to 0 to 5, so
-        // full radius gives speed 5 and half radius gives 2.5.
-        float magni = Vector2.Distance(rect_BackGround.position , rect_Joystick.position) / radius;
+        // Measured to where this call puts the knob. Scaled below to 0 to 5, so full radius gives
+        // speed 5 and half radius gives 2.5.
+        float magni = joyStickPos.magnitude / radius;
 
         rect_Joystick.localPosition = new Vector3(joyStickPos.x, joyStickPos.y, 0);
 

@@ -36,25 +36,28 @@ public class MoveTouchZone : MonoBehaviour
         {
             for (int i = 0; i < Input.touchCount; ++i)
             {
+                // Each finger keeps its side by its fingerId; fingers past the tenth are ignored.
+                if (Input.GetTouch(i).fingerId >= lefts.Length)
+                    continue;
                 if (Input.GetTouch(i).phase == TouchPhase.Began)
                 {
                     // A touch exactly on the midline counts as left here and as right in
                     // CameraTouchMove.
                     if (Input.GetTouch(i).position.x > Screen.width / 2)
-                        lefts[i] = false;
+                        lefts[Input.GetTouch(i).fingerId] = false;
                     else
                     {
-                        lefts[i] = true;
+                        lefts[Input.GetTouch(i).fingerId] = true;
                         backGround.transform.position = Input.GetTouch(i).position;
                     }
                 }
-                if (Input.GetTouch(i).phase == TouchPhase.Moved && lefts[i])
+                if (Input.GetTouch(i).phase == TouchPhase.Moved && lefts[Input.GetTouch(i).fingerId])
                 {
                     moveJoystick.MyOnDrag(Input.GetTouch(i).position);
                 }
-                if (Input.GetTouch(i).phase == TouchPhase.Ended && lefts[i])
+                if (Input.GetTouch(i).phase == TouchPhase.Ended && lefts[Input.GetTouch(i).fingerId])
                 {
-                    lefts[i] = false;
+                    lefts[Input.GetTouch(i).fingerId] = false;
                     moveJoystick.MyOnEndDrag();
                     backGround.transform.position = oldPos;
                 }

@@ -33,7 +33,8 @@ public class MyGameManager : MonoBehaviour {
 
     public static void UnRegisterPlayer(string _playerID)
     {
-        players.Remove(_playerID);
+        if (players.Remove(_playerID))
+            playerCnt--;
     }
 
     public static MyPlayer GetPlayer(string _playerID)

@@ -98,6 +98,9 @@ public class ParticleInfo : MonoBehaviour {
 	
     public void Setup()
     {
+        // The tables are static and outlive a scene, so a later instance refills them.
+        muzzleDic.Clear();
+        effectDic.Clear();
         #region 딕셔너리
 
         #region 총알

@@ -35,6 +35,8 @@ public class PlayerController : Photon.PunBehaviour
     GameObject disconnect;
 
     bool canJump = true; // 쿨타임 체크변수
+    // Space pressed and LeftShift released since the last physics step.
+    bool jumpKeyDown, runKeyUp;
     public static PlayerController instance;
     
     void Start()
@@ -75,8 +77,19 @@ public class PlayerController : Photon.PunBehaviour
 
             KeyInputCheck();
             ActionTry();
+            jumpKeyDown = runKeyUp = false;
            
         }
+    }
+
+    /// <summary>
+    /// A key's press or release is seen in one frame only, and a frame may run no physics step, so
+    /// it is kept for the next FixedUpdate.
+    /// </summary>
+    void Update()
+    {
+        jumpKeyDown |= Input.GetKeyDown(KeyCode.Space);
+        runKeyUp |= Input.GetKeyUp(KeyCode.LeftShift);
     }
 
     public void FootStepRight()
@@ -188,7 +201,7 @@ public class PlayerController : Photon.PunBehaviour
 
 
             }
-            if (Input.GetKeyUp(KeyCode.LeftShift))
+            if (runKeyUp)
             {
                 RunningCancel();
             }
@@ -215,7 +228,7 @@ public class PlayerController : Photon.PunBehaviour
     {
         IsGround();
 
-        if (Input.GetKeyDown(KeyCode.Space) && !isJump)
+        if (jumpKeyDown && !isJump)
         {
             Jump();
         }

@@ -120,6 +120,9 @@ public class SoundInfo : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
+        // The tables are static and outlive a scene, so a later instance's Start refills them.
+        audioDic.Clear();
+        audioDistanceDic.Clear();
         #region Weapon
 
         audioDic.Add("BaseGunBlue", Sound_baseGunBlue);

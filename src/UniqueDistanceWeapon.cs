@@ -55,7 +55,9 @@ public class UniqueDistanceWeapon : UniqueWeapon{
         }
 
         RaycastHit cameraHit;
-        Physics.Raycast(theCamera.transform.position, theCamera.transform.forward, out cameraHit, range);
+        // On a miss the aim point is the end of the camera ray, along the aim.
+        if (!Physics.Raycast(theCamera.transform.position, theCamera.transform.forward, out cameraHit, range))
+            cameraHit.point = theCamera.transform.position + theCamera.transform.forward * range;
         Vector3 _direction = cameraHit.point - transform.position;
         // The camera ray picks the aim point, and the second ray goes from the weapon toward it,
         // so anything between the weapon and the aim point takes the hit.

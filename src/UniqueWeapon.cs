@@ -49,7 +49,7 @@ public class UniqueWeapon : Weapon {
         //현재 무기의 플레이어 계층 변경 및 위치, 회전값 초기화
         this.gameObject.transform.SetParent(playerEquipPoint.transform);
         this.gameObject.transform.localPosition = Vector3.zero;
-        this.gameObject.transform.rotation = new Quaternion(0, 0, 0, 0);
+        this.gameObject.transform.localRotation = Quaternion.identity;
 
         WeaponManager.instance.EquipedL(gameObject);
     }
@@ -78,7 +78,7 @@ public class UniqueWeapon : Weapon {
         // point.
         this.transform.parent = null;
         this.gameObject.transform.localPosition = WeaponManager.instance.GetEquipPointL().transform.position;
-        this.gameObject.transform.rotation = new Quaternion(0, 0, 0, 0);
+        this.gameObject.transform.rotation = Quaternion.identity;
     }
 
     //무기가 변경됬는지 체크
@@ -102,7 +102,7 @@ public class UniqueWeapon : Weapon {
         //현재 무기의 플레이어 계층 변경 및 위치, 회전값 초기화
         this.gameObject.transform.SetParent(playerEquipPoint.transform);
         this.gameObject.transform.localPosition = Vector3.zero;
-        this.gameObject.transform.rotation = new Quaternion(0, 0, 0, 0);
+        this.gameObject.transform.localRotation = Quaternion.identity;
 
         WeaponManager.instance.EquipedL(gameObject);
     }

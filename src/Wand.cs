@@ -28,8 +28,8 @@ public class Wand : UniqueDistanceWeapon{
         if (Physics.Raycast(theCamera.transform.position, theCamera.transform.forward, out hitInfo, range)) {
             targetPos = hitInfo.point;
             WeaponController.instance.photonView.RPC("RpcHitL", PhotonTargets.All, targetPos, new Vector3(0f, 1f, 0f), transform.name);
+            // When the ray misses, the player stays put.
+            PlayerController.instance.transform.position = targetPos;
         }
-        // When the ray misses, the player still moves, to the previous targetPos.
-        PlayerController.instance.transform.position = targetPos;
     }
 }

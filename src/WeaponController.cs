@@ -44,10 +44,18 @@ public class WeaponController : Photon.PunBehaviour
             Destroy(Instantiate(ParticleInfo.GetMuzzle(weaponName), gun.GetMuzzleFlashObject().transform), gun.GetDestroyMuzzleTime());
     }
 
+    /// <summary>
+    /// The hit effect. Another player's effect is only shown here: its trigger, which deals the
+    /// damage and credits this client's player, works on the shooter's client alone.
+    /// </summary>
     [PunRPC]
     void RpcHitL(Vector3 point, Vector3 normal, string weaponName)
     {
-        Destroy(Instantiate(ParticleInfo.GetEffect(weaponName), point, Quaternion.LookRotation(normal)), ItemInfo.GetItemParticleSpawnTime(weaponName));
+        GameObject effect = Instantiate(ParticleInfo.GetEffect(weaponName), point, Quaternion.LookRotation(normal));
+        if (!photonView.isMine)
+            foreach (Collider trigger in effect.GetComponentsInChildren<Collider>())
+                trigger.enabled = false;
+        Destroy(effect, ItemInfo.GetItemParticleSpawnTime(weaponName));
     }
 
     /// <summary>

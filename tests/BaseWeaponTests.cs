@@ -107,7 +107,9 @@ public class BaseWeaponTests
         Assert.NotNull(Scene.Find("baseGunBlue_Effect(Clone)"));
         Assert.Contains("Fire", game.Find<Animator>("CrossHair").triggers);
 
-        game.Other.transform.position = new Vector3(-70, 1, 27);
+        // Aimed at nothing: the shot goes along the aim, not toward the world origin, where Other now stands.
+        var muzzle = HandR.Find("BaseGunBlue(Clone)").Find("Muzzle").position;
+        game.Other.transform.position = muzzle - muzzle.normalized * 10;
         game.Do("wait 0.2", "down FireR", "wait 0.3", "up FireR");
         Assert.DoesNotContain("Sound: baseGunBlue", game.Printed());
         Assert.Contains("CurrentBullet: 29\n", game.Screen);

@@ -7,7 +7,7 @@ public class PlayerTests
     static float Z(Game g) => g.Me.transform.position.z;
 
     [Fact]
-    public void KeysWalkForwardAndSlowerBackJoystickWalksAfterTwoMovesLiftStops()
+    public void KeysWalkForwardAndSlowerBackJoystickWalksAtOnceLiftStops()
     {
         using var game = new Game();
         game.Do("hold W", "wait 1", "release W");                   // 51 steps of 4 * 0.02
@@ -17,13 +17,21 @@ public class PlayerTests
         Assert.False(game.Me.GetComponent<Animator>().GetBool("IsWalk"));
 
         using var pad = new Game();
-        pad.Do("touch 300 540", "move 300 640");                    // knob measured before it moves: speed 0
+        pad.Do("touch 300 540", "move 300 640");                    // knob at full radius: speed 5 from the next step
         Assert.Equal(15f, Z(pad), 3);
-        pad.Do("move 300 740", "wait 1");                           // knob at full radius: speed 5
+        pad.Do("wait 1");
         Assert.Equal(20f, Z(pad), 3);
         pad.Do("lift", "wait 0.5");
         Assert.Equal(20.1f, Z(pad), 3);
         Assert.Equal(0f, pad.Me.transform.eulerAngles.y);
+
+        // A finger on the right half first: the joystick keeps its own finger when the first one lifts.
+        using var two = new Game();
+        two.Do("touch 1500 540 0", "touch 300 540 1", "lift 0", "move 300 640 1", "wait 1");
+        Assert.Equal(20f, Z(two), 3);
+        for (int finger = 2; finger <= 10; finger++)
+            two.Do($"touch 1500 540 {finger}");                     // an eleventh finger is ignored
+        Assert.DoesNotContain("Exception", two.Printed());
     }
 
     [Fact]
@@ -34,7 +42,7 @@ public class PlayerTests
         game.Do("hold W", "hold LeftShift");
         Assert.True(PlayerController.instance.GetIsRun());
         Assert.True(anim.GetBool("IsRun"));
-        game.Do("release LeftShift");
+        game.Do("release LeftShift", "wait 0.02");                  // the release is seen by the next step
         Assert.False(PlayerController.instance.GetIsRun());
         Assert.False(anim.GetBool("IsRun"));
         game.Do("release W", "hold S", "hold LeftShift");
@@ -50,7 +58,7 @@ public class PlayerTests
         game.Do("press Space");
         Assert.Equal("Sound: Jump at (-60.0, 1.0, 15.0) distance 30\n", game.Printed());
         Assert.Equal(new[] { "Jump" }, game.Me.GetComponent<Animator>().triggers);
-        Assert.Equal(1.228f, game.Me.transform.position.y, 3);     // two steps up from 6 a second
+        Assert.Equal(1.116f, game.Me.transform.position.y, 3);     // the press is seen by the next step: one step up
         game.Do("wait 0.5");
         Assert.True(game.Me.transform.position.y > 2.5f);
         game.Do("press Space", "down Jump", "up Jump");             // in the air: no second jump
@@ -59,7 +67,12 @@ public class PlayerTests
         Assert.Equal(1f, game.Me.transform.position.y, 3);
         game.Do("down Jump", "up Jump");
         Assert.Contains("Sound: Jump", game.Printed());
-        Assert.Equal(1.228f, game.Me.transform.position.y, 3);
+        Assert.Equal(1.228f, game.Me.transform.position.y, 3);     // two steps up from 6 a second
+
+        // At 100 frames a second every other frame runs no physics step; a press in one is kept.
+        using var fast = new Game();
+        fast.Do("fps 100", "press Space");
+        Assert.Contains("Sound: Jump", fast.Printed());
     }
 
     [Fact]
@@ -75,6 +88,11 @@ public class PlayerTests
         game.Do("lift", "tap Store", "touch 1500 540", "move 1700 400");
         Assert.Equal(6f, game.Me.transform.eulerAngles.y, 3);
         Assert.Equal(2.4f, cam.localEulerAngles.x, 3);
+
+        // The joystick's finger first: the turning finger keeps turning when the first one lifts.
+        using var two = new Game();
+        two.Do("touch 300 540 0", "touch 1500 540 1", "lift 0", "move 1600 500 1");
+        Assert.Equal(6f, two.Me.transform.eulerAngles.y, 3);
     }
 
     [Fact]
@@ -139,11 +157,23 @@ public class PlayerTests
         Assert.Equal("Player2", b.name);
         Assert.Same(b, MyGameManager.GetPlayer("Player2"));
         Assert.Throws<System.ArgumentException>(() => MyGameManager.RegisterPlayer("2", c));
-        Assert.False(MyGameManager.IsGameStart);
-        MyGameManager.RegisterPlayer("3", c);
-        Assert.True(MyGameManager.IsGameStart);
         MyGameManager.UnRegisterPlayer("Player1");
         Assert.Throws<KeyNotFoundException>(() => MyGameManager.GetPlayer("Player1"));
+        MyGameManager.RegisterPlayer("3", c);                       // one left, one joined: still two
+        Assert.False(MyGameManager.IsGameStart);
+        MyGameManager.RegisterPlayer("1", a);
+        Assert.True(MyGameManager.IsGameStart);
         Assert.Same(c, MyGameManager.GetPlayer("Player3"));
+    }
+
+    [Fact]
+    public void ASecondLoadOfTheGameInfoRefillsItsTables()
+    {
+        using var game = new Game();
+        var again = Object.Instantiate(Scene.Find("GameInfo"), null);
+        Host.Set(again.GetComponent<SoundInfo>(), "Sound_Jump", new AudioClip("Jump2"));
+        game.Printed();
+        game.Do("press Space");
+        Assert.Equal("Sound: Jump2 at (-60.0, 1.0, 15.0) distance 30\n", game.Printed());
     }
 }

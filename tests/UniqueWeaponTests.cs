@@ -116,14 +116,26 @@ public class UniqueWeaponTests
     [Fact]
     public void FiresCloseAndDistanceWeapons()
     {
-        using var game = Armed("Staff", "Dagger");
+        using var game = Armed("SkeletonStaff", "Staff", "Dagger");
+        // Another player's effect is only shown here: its damage is dealt on that player's client.
+        game.Other.GetComponent<PhotonView>().RPC("RpcHitL", PhotonTargets.All, game.Other.transform.position, Vector3.up, "SkeletonStaff(Clone)");
+        game.Do("wait 0.1");
+        Assert.Contains("Other (-59.0, 1.0, 27.0) facing 180, health 100,", game.Screen);
         game.Do("hold S", "wait 2", "release S", "down FireL", "wait 0.4", "up FireL");
         Assert.Contains("Sound: dagger at (-60.4, 2.2, 15.3) distance 50\n", game.Printed());
         Assert.Contains("Other (-59.0, 1.0, 27.0) facing 180, health 100,", game.Screen);   // 11 away: out of the radius
         game.Do("hold W", "wait 1", "release W", "down FireL", "wait 0.4", "up FireL");
         Assert.Contains("health 60,", game.Screen);
 
-        game.Do("wait 1", "tap Unique/0", "down FireL");
+        // Aimed at nothing: the staff's ray goes along the aim, not toward the world origin, where Other now stands.
+        game.Do("wait 1", "tap Unique/1");
+        var staff = Scene.Find("Staff(Clone)").transform.position;
+        var at = game.Other.transform.position;
+        game.Other.transform.position = staff - staff.normalized * 10;
+        game.Do("down FireL", "up FireL");
+        Assert.Equal(60, game.Other.GetComponent<TanksMP.Player>().health);
+        game.Other.transform.position = at;
+        game.Do("wait 1", "down FireL");
         Assert.Contains("Sound: staff at", game.Printed());
         Assert.Contains("health 30,", game.Screen);                      // splash
         Assert.NotNull(Scene.Find("staff_Effect(Clone)"));
