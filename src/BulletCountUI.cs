@@ -7,7 +7,7 @@ public class BulletCountUI : MonoBehaviour
     [SerializeField]
     private Text text_CarryBulletCount;
 
-    BaseDistanceWeapon baseCloseWeapon;
+    BaseDistanceWeapon baseDistanceWeapon;
 
     void Update()
     {
@@ -24,7 +24,7 @@ public class BulletCountUI : MonoBehaviour
         {
             try
             {
-                baseCloseWeapon = (BaseDistanceWeapon)WeaponManager.instance.currentWeaponR;
+                baseDistanceWeapon = (BaseDistanceWeapon)WeaponManager.instance.currentWeaponR;
             }
             catch
             {
@@ -37,13 +37,13 @@ public class BulletCountUI : MonoBehaviour
                 return;
             }
 
-            if(baseCloseWeapon != null)
+            if(baseDistanceWeapon != null)
             {
                 this.gameObject.transform.GetChild(0).gameObject.SetActive(true);
                 this.gameObject.transform.GetChild(1).gameObject.SetActive(true);
 
-                text_CurrentBulletCount.text = baseCloseWeapon.GetCurrentBulletCount().ToString();
-                text_CarryBulletCount.text = baseCloseWeapon.GetCarryBulletCount().ToString();
+                text_CurrentBulletCount.text = baseDistanceWeapon.GetCurrentBulletCount().ToString();
+                text_CarryBulletCount.text = baseDistanceWeapon.GetCarryBulletCount().ToString();
             }
         }
         else

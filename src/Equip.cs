@@ -98,13 +98,13 @@ public class Equip : MonoBehaviour {
 
         // Sends the current left weapon's name, or string.Empty when none is held, so every client
         // gets both the new and previous weapon names.
-        string name = string.Empty;
+        string previousName = string.Empty;
         if(WeaponManager.instance.currentWeaponL != null) {
-            name = WeaponManager.instance.currentWeaponL.gameObject.name;
+            previousName = WeaponManager.instance.currentWeaponL.gameObject.name;
         }
 
         // PhotonTargets.All includes the sender, so the local client also runs the RPC.
-        WeaponManager.instance.photonView.RPC("RpcEquipTouch", PhotonTargets.All, item.name, name);
+        WeaponManager.instance.photonView.RPC("RpcEquipTouch", PhotonTargets.All, item.name, previousName);
         item.EquipParts();
         IntoInventory();
 

@@ -30,23 +30,23 @@ public class InventoryUnique : Inventory
     {
         // Collects only occupied indices, so the random pick always lands on a real item.
         int itemLength = items.Length;
-        List<int> tempItems = new List<int>();
+        List<int> occupiedIndices = new List<int>();
         for (int i = 0; i < itemLength; ++i)
         {
             if(items[i] != null)
             {
-                tempItems.Add(i);
+                occupiedIndices.Add(i);
             }
         }
         
         // An empty inventory drops nothing.
-        if (tempItems.Count == 0)
+        if (occupiedIndices.Count == 0)
         {
             return;
         }
         // When the only unique item is about to drop, the first child of the "FireL" object is
         // hidden.
-        if(tempItems.Count == 1)
+        if(occupiedIndices.Count == 1)
         {
             var chide = GameObject.FindGameObjectWithTag("FireL").transform.GetChild(0);
             var child = chide.gameObject;
@@ -54,8 +54,8 @@ public class InventoryUnique : Inventory
         }
 
         // The integer overload of Random.Range excludes the maximum, so the pick is 0 to Count-1.
-        int randomPos = Random.Range(0, tempItems.Count);
-        int pos = tempItems[randomPos];
+        int randomPos = Random.Range(0, occupiedIndices.Count);
+        int pos = occupiedIndices[randomPos];
         Item curItem = items[pos];
 
         curItem.gameObject.SetActive(true);
