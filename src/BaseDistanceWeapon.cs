@@ -214,8 +214,7 @@ public class BaseDistanceWeapon : BaseWeapon
 
                 if(currentBulletCount > reloadBulletCount)
                 {
-                    var temp = currentBulletCount - reloadBulletCount;
-                    carryBulletCount = temp;
+                    carryBulletCount = currentBulletCount - reloadBulletCount;
                     currentBulletCount = reloadBulletCount;
                 }
             }

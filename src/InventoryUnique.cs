@@ -48,9 +48,7 @@ public class InventoryUnique : Inventory
         // hidden.
         if(occupiedIndices.Count == 1)
         {
-            var chide = GameObject.FindGameObjectWithTag("FireL").transform.GetChild(0);
-            var child = chide.gameObject;
-            child.SetActive(false);
+            GameObject.FindGameObjectWithTag("FireL").transform.GetChild(0).gameObject.SetActive(false);
         }
 
         // The integer overload of Random.Range excludes the maximum, so the pick is 0 to Count-1.

@@ -159,32 +159,24 @@ public class ItemInfo : MonoBehaviour{
     {
         string itemName = _itemName.Replace("(Clone)", string.Empty);
 
-        float time = ParticleSpawnTimeDic[itemName];
-
-        return time;
+        return ParticleSpawnTimeDic[itemName];
     }
      
     public static GameObject GetItem(string _ItemName)
     {
-        GameObject sound = itemDic[_ItemName];
-
-        return sound;
+        return itemDic[_ItemName];
     }
 
     public static GameObject GetUniqueItem(string _itemName)
     {
-        GameObject sound = UniqueitemDic[_itemName];
-
-        return sound;
+        return UniqueitemDic[_itemName];
     }
 
     public static GameObject GetUniqueItemRendom()
     {
         string key = UniqueitemDic.Keys.ToArray()[Random.Range(0, UniqueitemDic.Keys.Count)];
 
-        GameObject sound = UniqueitemDic[key];
-
-        return sound;
+        return UniqueitemDic[key];
     }
 
 

@@ -21,8 +21,7 @@ public class MoveJoystick : MonoBehaviour
      
     public void MyOnDrag(Vector2 _pos)
     {
-        Vector2 curPos = _pos;
-        Vector2 joyStickPos = curPos - new Vector2(rect_BackGround.position.x, rect_BackGround.position.y);
+        Vector2 joyStickPos = _pos - new Vector2(rect_BackGround.position.x, rect_BackGround.position.y);
         joyStickPos = Vector2.ClampMagnitude(joyStickPos, radius);
         // Measured to where this call puts the knob. Scaled below to 0 to 5, so full radius gives
         // speed 5 and half radius gives 2.5.

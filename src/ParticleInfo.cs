@@ -145,17 +145,13 @@ public class ParticleInfo : MonoBehaviour {
 
     public static GameObject GetMuzzle(string _WeaponName)
     {
-        GameObject Muzzle = muzzleDic[_WeaponName];
-
-        return Muzzle;
+        return muzzleDic[_WeaponName];
 
     }
 
     public static GameObject GetEffect(string _WeaponName)
     {
-        GameObject effect = effectDic[_WeaponName];
-
-        return effect;
+        return effectDic[_WeaponName];
     }
 
 

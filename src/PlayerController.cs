@@ -339,8 +339,6 @@ public class PlayerController : Photon.PunBehaviour
     {
         Vector3 transformEulerAngle = new Vector3(0, angle, 0);
 
-        Quaternion temp = Quaternion.Euler(transformEulerAngle);
-
         // t is deltaTime times 100, which clamps to 1 at steps of 0.01 s or more, so the full
         // angle is usually applied at once.
         transform.rotation = Quaternion.Slerp(myRigd.rotation, myRigd.rotation * Quaternion.Euler(transformEulerAngle), Time.deltaTime * rotateSpeed);
