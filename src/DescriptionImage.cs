@@ -38,7 +38,7 @@ public class DescriptionImage : MonoBehaviour
         // 아이템 정보 및 멤버변수 세팅 
         item = _item; 
         image.sprite = _image.sprite; 
-        itemDesc.text = (item).itemDesc; 
+        itemDesc.text = item.itemDesc; 
     }
 
     /// <summary>

@@ -66,7 +66,7 @@ public class MoveTouchZone : MonoBehaviour
         else
         {
             // With no touches, all tracking resets and the joystick is released, every frame.
-            System.Array.Clear(lefts, 0, 10);
+            System.Array.Clear(lefts, 0, lefts.Length);
             moveJoystick.MyOnEndDrag();
             backGround.transform.position = oldPos;
 
